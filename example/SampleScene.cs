@@ -164,8 +164,9 @@ public static class SampleScene
         hideUI.onClick.AddListener(() => showUI.gameObject.SetActive(true));
 
         SetActiveScript[] menuSwitches = new SetActiveScript[3];
-        Button openedMenu = MakeButton("OpenedMenu", ui, () => { foreach (SetActiveScript s in menuSwitches) s.setInverse(); });
-        Button closedMenu = MakeButton("ClosedMenu", ui, () => { foreach (SetActiveScript s in menuSwitches) s.setInverse(); }, false);
+        UnityAction flipMenu = () => { foreach (SetActiveScript menuSwitch in menuSwitches) menuSwitch.setInverse(); };
+        Button openedMenu = MakeButton("OpenedMenu", ui, flipMenu);
+        Button closedMenu = MakeButton("ClosedMenu", ui, flipMenu, false);
         foreach (Button menuButton in new[] { openedMenu, closedMenu })
         {
             HobberScript hobber = menuButton.gameObject.AddComponent<HobberScript>();

@@ -38,7 +38,11 @@ public class JobTests
     static bool Drawn(string name) => Host.Find(name).GetComponent<SpriteRenderer>().enabled;
     static VideoPlayer Video(int number) => Host.Find("Finish" + number).GetComponent<VideoPlayer>();
     static CharaManager Manager() => Host.Find("CharaManager").GetComponent<CharaManager>();
-    static string[] Characters() => Enumerable.Range(0, Host.Find("MovieParent").transform.childCount).Select(i => Host.Find("MovieParent").transform.GetChild(i).gameObject.name).ToArray();
+    static string[] Characters()
+    {
+        Transform parent = Host.Find("MovieParent").transform;
+        return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).gameObject.name).ToArray();
+    }
 
     // The button and the sprite of one part agree.
     static void AssertPart(string part, bool on)
@@ -162,6 +166,7 @@ public class JobTests
         Boot(0);
         Run("click Part3-1", "key F", "event Sprite0-0 runSoundMethod 2");
         AssertPart("3-1", false);
+        Assert.NotEqual(0, Host.Find("FadePanel").GetComponent<Image>().color.a);
         Assert.False(Shown("UI"));
         Assert.True(Shown("AlphaPanel"));
         Assert.DoesNotContain("SE plays se2", output.ToString());
