@@ -331,7 +331,7 @@ public class CharaManager : MonoBehaviour
 
         // Length in seconds, for example 600 frames at 30 fps gives 20 s. FirstAction calls
         // Prepare on these players on the first load.
-        float videoDuration = (float)finishVideoPlayerList[finishMovieNumber].frameCount /
+        float videoDuration = finishVideoPlayerList[finishMovieNumber].frameCount /
             finishVideoPlayerList[finishMovieNumber].frameRate;
         VideoPlayer videoPlayer = finishVideoPlayerList[finishMovieNumber];
 
