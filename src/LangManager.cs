@@ -12,9 +12,9 @@ public class LangManager : MonoBehaviour
     public void setLanguage()
     {
         targetList = GameObject.FindGameObjectsWithTag("LangItem");
-        foreach(GameObject i in targetList)
+        foreach(GameObject langItem in targetList)
         {
-            i.GetComponent<LangSetting>().setLang();
+            langItem.GetComponent<LangSetting>().setLang();
         }
     }
 
