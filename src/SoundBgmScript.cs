@@ -6,16 +6,8 @@ using UnityEngine;
 public class SoundBgmScript : MonoBehaviour
 {
 
-    AudioSource audioSource;
-
     public void Call()
     {
-        // CharaManager.Start can run before this script's own Start, so it is fetched here.
-        if (audioSource == null)
-        {
-            audioSource = GetComponent<AudioSource>();
-        }
-
-        audioSource.Play();
+        GetComponent<AudioSource>().Play();
     }
 }

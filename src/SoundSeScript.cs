@@ -7,16 +7,8 @@ using UnityEngine;
 public class SoundSeScript : MonoBehaviour
 {
 
-    AudioSource audioSource;
-
     public void Call(AudioClip clip)
     {
-        // Fetched here because Call can run before this script's own Start.
-        if (audioSource == null)
-        {
-            audioSource = GetComponent<AudioSource>();
-        }
-
-        audioSource.PlayOneShot(clip);
+        GetComponent<AudioSource>().PlayOneShot(clip);
     }
 }

@@ -6,16 +6,8 @@ using UnityEngine;
 public class SoundTapScript : MonoBehaviour
 {
 
-    AudioSource audioSource;
-
     public void Call()
     {
-        // Fetched here because Call can run before this script's own Start.
-        if (audioSource == null)
-        {
-            audioSource = GetComponent<AudioSource>();
-        }
-
-        audioSource.Play();
+        GetComponent<AudioSource>().Play();
     }
 }
